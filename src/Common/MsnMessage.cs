@@ -118,12 +118,9 @@ namespace CaldaLix.MsnServer.Common
         {      
             // Commands are lowercased before matching, which makes them case-insensitive. Stored
             // input such as names and feedback is lowercased too.
-            string cmd = e.Message.Text.ToLower();
-            // The check runs before Trim, so a message of only spaces gets past it as an empty
-            // command.
+            string cmd = e.Message.Text.ToLower().Trim();
             if (string.IsNullOrEmpty(cmd))
                 return;
-            cmd = cmd.Trim();
             SBMessageHandler handler = (SBMessageHandler)sender;
             handler.SendTypingMessage();
             if (cmd.StartsWith("/ip"))//查询IP
@@ -623,9 +620,7 @@ namespace CaldaLix.MsnServer.Common
             while (!IsJoined)
             {
                 DateTime end = DateTime.Now;
-                // TimeSpan.Seconds is only the 0–59 seconds part, not the total. A timeout of 60
-                // or more is never exceeded, and after 60 s the value wraps back to 0.
-                if ((end - beginTime).Seconds > Settings.Default.SessionTimeout)
+                if ((end - beginTime).TotalSeconds > Settings.Default.SessionTimeout)
                     return true;     
             }       
             return false;       
