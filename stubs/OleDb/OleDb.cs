@@ -60,14 +60,15 @@ namespace System.Data.OleDb
         }
     }
 
+    /// <summary>
+    /// The name is not kept: parameters bind by position.
+    /// </summary>
     public class OleDbParameter
     {
-        public string ParameterName;
         public object Value;
 
         public OleDbParameter(string name, object value)
         {
-            ParameterName = name;
             Value = value;
         }
     }
