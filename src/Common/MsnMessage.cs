@@ -146,7 +146,7 @@ namespace CaldaLix.MsnServer.Common
             }
             else if (cmd.StartsWith("/help"))
             {
-                SendHelp(e.Sender.Name, "");
+                SendHelp(e.Sender.Name, e.Sender.Mail);
             }
             else
             {
@@ -374,9 +374,8 @@ namespace CaldaLix.MsnServer.Common
             else if (this.Events == Events.AddContactAddress)
             {
 
-                // If saving fails, for example because the name is a duplicate, the error is only
-                // logged. The step stays at AddContactAddress, so the next message is again taken
-                // as the address and saved.
+                // If saving fails, for example because the name is a duplicate, the error is
+                // logged, the user is told why and the dialog ends.
                 try
                 {
                     ContactInfo.Address = Functions.SafeString(cmd, 200);
@@ -389,6 +388,8 @@ namespace CaldaLix.MsnServer.Common
                 catch(Exception ex)
                 {
                     Functions.Log(ex.ToString());
+                    this.Events = Events.None;
+                    SendMessage("添加联系人失败：" + ex.Message);
                 }
             }
             else
@@ -518,9 +519,9 @@ namespace CaldaLix.MsnServer.Common
                     ids += (string.IsNullOrEmpty(ids) ? "" : ",") + info.ID.ToString();
                     messages += "发送人：" + info.UserName + "(" + info.CreateDate.ToString() + ")\r\n" + info.Content + "\r\n---------------------------\r\n";
                 }
-                SendMessage(messages);
-                // With no entries, nothing is deleted.
-                if (ids.Length > 0)
+                bool sent = SendMessage(messages);
+                // With no entries, or when the text is not sent, nothing is deleted.
+                if (sent && ids.Length > 0)
                 {
                     fb.Delete(ids);
                 }
@@ -638,16 +639,17 @@ namespace CaldaLix.MsnServer.Common
             Conversation.Switchboard.SendTextMessage(message);     
         }
 
-        public void SendMessage(string s)
+        public bool SendMessage(string s)
         {
             string error = CheckMessage(s);
             if (!string.IsNullOrEmpty(error))
             {
                 Functions.Log(error);
-                return;
+                return false;
             }
             TextMessage message = new TextMessage(s);
             Conversation.Switchboard.SendTextMessage(message);
+            return true;
         }
 
         /// <summary>

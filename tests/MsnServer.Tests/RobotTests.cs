@@ -136,6 +136,12 @@ namespace MsnServer.Tests
                 Assert.DoesNotContain("三", reply);
             }
             Assert.Equal(stored[2].ID, new FeedBack().GetList().Single().ID);
+            NewFeedBack(Enumerable.Range(1, 5).Select(i => i + new string('长', 190)).ToArray());
+            using (Chat chat = new Chat("reader@test"))
+            {
+                chat.Send("/viewfeedback 5");
+                Assert.Contains("1长", chat.Say("/viewfeedback 1"));
+            }
         }
 
         [Fact]
