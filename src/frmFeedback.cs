@@ -14,14 +14,14 @@ namespace CaldaLix.MsnServer
             InitializeComponent();
         }
         /// <summary>
-        /// 绑定联系人
+        /// 绑定意见/建议/留言
         /// </summary>
-        private void BindContactList()
+        private void BindFeedBackList()
         {
             try
             {
-                FeedBack um = new FeedBack();
-                IList<FeedBackInfo> list = um.GetList();
+                FeedBack fb = new FeedBack();
+                IList<FeedBackInfo> list = fb.GetList();
                 this.ListView.SuspendLayout();
                 this.ListView.Items.Clear();
                 ListViewItem lvi;
@@ -74,11 +74,11 @@ namespace CaldaLix.MsnServer
                     }
                 }
 
-                FeedBack um = new FeedBack();
-                um.Delete(ids);
+                FeedBack fb = new FeedBack();
+                fb.Delete(ids);
                 this.btnDelete.Enabled = true;
                 this.chkAll.Checked = false;
-                this.BindContactList();
+                this.BindFeedBackList();
                 MessageBox.Show("删除成功！");
             }
             catch (Exception ex)
@@ -90,7 +90,7 @@ namespace CaldaLix.MsnServer
 
         private void frmFeedback_Load(object sender, EventArgs e)
         {
-            this.BindContactList();
+            this.BindFeedBackList();
         }
     }
 }
