@@ -101,7 +101,7 @@ namespace CaldaLix.MsnServer
                     lvi = new ListViewItem();
                     lvi.Text = item.Email;
                     bool isValid = item.IsValid;
-                    lvi.SubItems.Add(isValid.ToString()); ;
+                    lvi.SubItems.Add(isValid.ToString());
                     if (!isValid)
                     {
                         lvi.ForeColor = Color.Gray;

@@ -102,17 +102,14 @@ namespace CaldaLix.MsnServer.DAL
 
         private void AddNewUserRole(OleDbConnection conn, string username, int roleid)
         {
-            string command;
-            int count;
-            string comm;
-            command = "SELECT COUNT(*) FROM [UserRole] WHERE UserName = '" + EscapeSql(username) + "' AND RoleID = " + roleid;
-            count = (int)SQLHelper.ExecuteScalar(conn, command);
+            string command = "SELECT COUNT(*) FROM [UserRole] WHERE UserName = '" + EscapeSql(username) + "' AND RoleID = " + roleid;
+            int count = (int)SQLHelper.ExecuteScalar(conn, command);
             if (count > 0)
             {
                 return;
             }
 
-            comm = "INSERT INTO [UserRole] (UserName,RoleID) VALUES ('" + EscapeSql(username) + "', " + roleid + ")";
+            string comm = "INSERT INTO [UserRole] (UserName,RoleID) VALUES ('" + EscapeSql(username) + "', " + roleid + ")";
             SQLHelper.ExecuteNonQuery(conn, comm);
         }
 
